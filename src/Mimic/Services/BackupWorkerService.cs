@@ -79,7 +79,7 @@ public class BackupWorkerService : IBackupWorkerService
         RunningState = worker.RunningState,
         StartTicks = run?.StartTicks ?? 0,
         StopTicks = run?.StopTicks ?? 0,
-        FileInfoResults = run?.BackupStepResults ?? (IEnumerable<BackupStepResult>)Array.Empty<BackupStepResult>()
+        FileInfoResults = run?.BackupStepResults ?? []
     };
 
     /// <summary>
